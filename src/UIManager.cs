@@ -148,7 +148,7 @@ public class UIManager : MonoBehaviour {
 		PlayerPrefs.SetInt ("Rank", GetRank (PlayerPrefs.GetInt ("EXP")));
 		// The next threshold is looked up using the current rank as the index.
 		nextRankText.text = "Next " + _gunUpgrade.rankLevel [GetRank (PlayerPrefs.GetInt ("EXP"))].ToString ();
-		rankSprite.fillAmount = (float)GetRank (PlayerPrefs.GetInt ("Rank")) / (float)(_gunUpgrade.rankLevel.Length);
+		rankSprite.fillAmount = (float)PlayerPrefs.GetInt ("Rank") / (float)(_gunUpgrade.rankLevel.Length);
 	}
 
 	public void Resume()
@@ -196,7 +196,7 @@ public class UIManager : MonoBehaviour {
 		rankText.text = "Rank " + GetRank (PlayerPrefs.GetInt ("EXP")).ToString ();
 		PlayerPrefs.SetInt ("Rank", GetRank (PlayerPrefs.GetInt ("EXP")));
 		nextRankText.text = "Next " + _gunUpgrade.rankLevel [GetRank (PlayerPrefs.GetInt ("EXP"))].ToString ();
-		rankSprite.fillAmount = (float)GetRank (PlayerPrefs.GetInt ("Rank")) / (float)(_gunUpgrade.rankLevel.Length);
+		rankSprite.fillAmount = (float)PlayerPrefs.GetInt ("Rank") / (float)(_gunUpgrade.rankLevel.Length);
 	}
 
 	void SaveCoin()

@@ -30,10 +30,9 @@ public class ZombieHealth : MonoBehaviour
         else if(currentLife - _damage <= 0 && !isDie)
         {
             currentLife = 0;
-            GameManager._instance.zombieKilledTotal++;
             // Turning off the collider stops further hits from reaching the dead monster.
             GetComponent<BoxCollider2D>().enabled = false;
-            // Guards the kill count against being incremented twice for one monster.
+            // Guards the death against being handled twice for one monster.
             isDie = true;
             GetComponent<Zombie>().currentAction = Zombie.ACTION.DEAD;
         }
