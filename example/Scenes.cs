@@ -226,7 +226,7 @@ public static class Scenes
         Picture("AttackButton", ui.transform);
         var panel = Obj("GameOverPanel", ui.transform, false).transform;
         ui.gameOverPanel = panel.gameObject;
-        ui.resumeBtn = Picture("ResumeButton", panel, null, false).gameObject;
+        ui.resumeBtn = Picture("ResumeButton", panel, "", false).gameObject;
         Picture("BackButton", panel);
         Picture("RetryButton", panel);
         ui.coinResultText = Label("CoinResult", panel);
