@@ -9,13 +9,6 @@ using Random = UnityEngine.Random;
 // One test a job of DESIGN.md, in its order.
 public class JobTests : Play
 {
-    internal static void OpenShop()
-    {
-        Load(0);
-        Click(Find<HomeManager>("HomeManager").ShowShopPanel);
-        Wait(0.1f);
-    }
-
     [Fact]
     public void HomeScreenPlaysItsMusicAndOpensAndClosesTheShop()
     {
@@ -69,9 +62,7 @@ public class JobTests : Play
     {
         PlayerPrefs.SetInt("Rank", 1);
         PlayerPrefs.SetInt("Coin", 250);
-        OpenShop();
-        Click(ShopManager._instance.ShowWeaponTab);
-        Wait(0.1f);
+        OpenShop(shop => shop.ShowWeaponTab);
         Assert.Equal("Pistol", TextOf("WeaponName"));
         Assert.Equal(1, PlayerPrefs.GetInt("Weapon3"));
         Assert.Equal(0, PlayerPrefs.GetInt("Weapon5"));
@@ -89,9 +80,7 @@ public class JobTests : Play
     [Fact]
     public void SkillShopEquipsAndUnequipsAnUnlockedSkill()
     {
-        OpenShop();
-        Click(ShopManager._instance.ShowSkillTab);
-        Wait(0.1f);
+        OpenShop(shop => shop.ShowSkillTab);
         SkillShop shop = Find<SkillShop>("SkillShop");
         Assert.Equal("Bomb", TextOf("SkillName"));
         Assert.Equal("Equip", TextOf("Equip"));
@@ -108,9 +97,7 @@ public class JobTests : Play
     {
         PlayerPrefs.SetInt("ZombieKilled", 40);
         PlayerPrefs.SetInt("HighScore1", 7);
-        OpenShop();
-        Click(ShopManager._instance.OpenMap);
-        Wait(0.1f);
+        OpenShop(shop => shop.OpenMap);
         MapSelector maps = Find<MapSelector>("MapPanel");
         Assert.Equal("7", TextOf("HighScore1"));
         Assert.Equal("0", TextOf("ZombiesLeft2"));

@@ -17,7 +17,7 @@ public abstract class Play
         PlayerPrefs.DeleteAll();
     }
 
-    static ZombieGenerator zombies;
+    protected static ZombieGenerator zombies;
 
     protected static void Load(int scene)
     {
@@ -25,6 +25,14 @@ public abstract class Play
         if (scene != 0) SceneManager.LoadScene(scene);
         zombies = GameObject.Find("ZombieGenerator")?.GetComponent<ZombieGenerator>();
         Engine.RunFrame();
+    }
+
+    protected static void OpenShop(Func<ShopManager, Action> tab = null)
+    {
+        Load(0);
+        Click(Find<HomeManager>("HomeManager").ShowShopPanel);
+        Wait(0.1f);
+        if (tab != null) Click(tab(ShopManager._instance));
     }
 
     // Stops the generators, so that only the zombies a test spawns come.
