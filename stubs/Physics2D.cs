@@ -53,7 +53,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static float gravity = -9.81f;
+        const float gravity = -9.81f;
         const float friction = 0.4f;
         static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 
