@@ -12,7 +12,6 @@ namespace UnityEngine
         public void SetTrigger(string name) => values[name] = true;
         public void SetLayerWeight(int layerIndex, float weight) => values["layer" + layerIndex] = weight;
         public bool GetBool(string name) => values.TryGetValue(name, out object v) && (bool)v;
-        public float GetLayerWeight(int layerIndex) => values.TryGetValue("layer" + layerIndex, out object v) ? (float)v : 0;
     }
 
     public class AudioClip : Object { }
@@ -47,8 +46,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { }
     }
 }
 
