@@ -146,8 +146,8 @@ public class UIManager : MonoBehaviour {
 		expText.text = GameManager._instance.exp.ToString ();
 		rankText.text = "Rank " + GetRank (PlayerPrefs.GetInt ("EXP")).ToString ();
 		PlayerPrefs.SetInt ("Rank", GetRank (PlayerPrefs.GetInt ("EXP")));
-		// The next threshold is looked up using the current rank as the index.
-		nextRankText.text = "Next " + _gunUpgrade.rankLevel [GetRank (PlayerPrefs.GetInt ("EXP"))].ToString ();
+		// The next threshold is looked up using the current rank as the index; past the last it reads FULL RANK.
+		nextRankText.text = GetRank (PlayerPrefs.GetInt ("EXP")) < _gunUpgrade.rankLevel.Length ? "Next " + _gunUpgrade.rankLevel [GetRank (PlayerPrefs.GetInt ("EXP"))].ToString () : "FULL RANK";
 		rankSprite.fillAmount = (float)PlayerPrefs.GetInt ("Rank") / (float)(_gunUpgrade.rankLevel.Length);
 	}
 
@@ -195,7 +195,7 @@ public class UIManager : MonoBehaviour {
 		expText.text = GameManager._instance.exp.ToString ();
 		rankText.text = "Rank " + GetRank (PlayerPrefs.GetInt ("EXP")).ToString ();
 		PlayerPrefs.SetInt ("Rank", GetRank (PlayerPrefs.GetInt ("EXP")));
-		nextRankText.text = "Next " + _gunUpgrade.rankLevel [GetRank (PlayerPrefs.GetInt ("EXP"))].ToString ();
+		nextRankText.text = GetRank (PlayerPrefs.GetInt ("EXP")) < _gunUpgrade.rankLevel.Length ? "Next " + _gunUpgrade.rankLevel [GetRank (PlayerPrefs.GetInt ("EXP"))].ToString () : "FULL RANK";
 		rankSprite.fillAmount = (float)PlayerPrefs.GetInt ("Rank") / (float)(_gunUpgrade.rankLevel.Length);
 	}
 

@@ -30,6 +30,21 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void PauseAndGameOverAtTheTopRankShowFullRank()
+    {
+        PlayerPrefs.SetInt("EXP", 16);
+        Load(1);
+        Click(UIManager._UIManager.ShowPause);
+        Assert.Equal("FULL RANK", TextOf("NextRank"));
+        Assert.Equal(1f, Find<Image>("RankBar").fillAmount);
+        Click(UIManager._UIManager.Resume);
+        Click(UIManager._UIManager.ShowGameOver);
+        Wait(1.1f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal("FULL RANK", TextOf("NextRank"));
+    }
+
+    [Fact]
     public void AnUpgradeNeedsTheCoinsAndStopsAtTheLastPrice()
     {
         PlayerPrefs.SetInt("Coin", 50);
