@@ -22,6 +22,6 @@ public class CameraFollow : MonoBehaviour {
         }
         // The lerp factor grows with frame time; at 2 and 60 fps the camera covers about 3% of the
         // gap each frame.
-        transform.position = Vector3.Slerp(transform.position, _target, FollowSpeed * Time.deltaTime);
+        transform.position = Vector3.Lerp(transform.position, _target, FollowSpeed * Time.deltaTime);
     }
 }

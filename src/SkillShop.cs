@@ -96,7 +96,9 @@ public class SkillShop : MonoBehaviour {
 	{
 		AudioManager.Instance.PlayerClick ();
 		int equip = PlayerPrefs.GetInt ("EquipSkill" + currentIndex.ToString ());
-		if (equip == 0)
+		int unlock = PlayerPrefs.GetInt ("Skill" + currentIndex.ToString ());
+		// A locked skill can't be equipped, so the skill generator never offers it.
+		if (equip == 0 && unlock == 1)
 		{
 			PlayerPrefs.SetInt ("EquipSkill" + currentIndex.ToString (), 1);
 		}

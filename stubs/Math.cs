@@ -30,29 +30,15 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 left => new Vector3(-1, 0, 0);
         public static Vector3 down => new Vector3(0, -1, 0);
-        public float magnitude => (float)Math.Sqrt(Dot(this, this));
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
         public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
-        public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 
-        /// <summary>Turns the direction of a toward b by the fraction t of the angle between them, and moves the length from a's to b's.</summary>
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
-        {
-            t = Math.Clamp(t, 0, 1);
-            float la = a.magnitude, lb = b.magnitude;
-            if (la < 1e-6f || lb < 1e-6f) return a + (b - a) * t;
-            Vector3 da = a / la, db = b / lb;
-            double angle = Math.Acos(Math.Clamp(Dot(da, db), -1f, 1f));
-            Vector3 dir = angle < 1e-4 || Math.PI - angle < 1e-4
-                ? da + (db - da) * t
-                : da * (float)(Math.Sin((1 - t) * angle) / Math.Sin(angle)) + db * (float)(Math.Sin(t * angle) / Math.Sin(angle));
-            return dir / dir.magnitude * (la + (lb - la) * t);
-        }
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 
         public override string ToString() => $"({x:0.00}, {y:0.00})";
     }

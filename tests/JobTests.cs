@@ -90,6 +90,9 @@ public class JobTests : Play
         Assert.Equal("Equiped", TextOf("Equip"));
         Click(shop.Equip);
         Assert.Equal(0, PlayerPrefs.GetInt("EquipSkill0"));
+        Click(() => shop.ChooseSkill(2));
+        Click(shop.Equip);
+        Assert.Equal(0, PlayerPrefs.GetInt("EquipSkill2"));
     }
 
     [Fact]
