@@ -111,8 +111,8 @@ public class UIManager : MonoBehaviour {
 			gunBulletValue.gameObject.SetActive (false);
 		}
 		zombieKilledValue.text = GameManager._instance.zombieKilledTotal.ToString ();
-		// The float casts keep the fraction: 3 of 5 life gives 0.6 rather than integer 0.
-		playerLifeBar.fillAmount = (float)_player.currentLife / (float)_player.maxLife;
+		// The float cast keeps the fraction: 3 of 5 life gives 0.6 rather than integer 0.
+		playerLifeBar.fillAmount = (float)_player.currentLife / _player.maxLife;
 	}
 
 	/// <summary>
@@ -148,7 +148,7 @@ public class UIManager : MonoBehaviour {
 		PlayerPrefs.SetInt ("Rank", GetRank (PlayerPrefs.GetInt ("EXP")));
 		// The next threshold is looked up using the current rank as the index; past the last it reads FULL RANK.
 		nextRankText.text = GetRank (PlayerPrefs.GetInt ("EXP")) < _gunUpgrade.rankLevel.Length ? "Next " + _gunUpgrade.rankLevel [GetRank (PlayerPrefs.GetInt ("EXP"))].ToString () : "FULL RANK";
-		rankSprite.fillAmount = (float)PlayerPrefs.GetInt ("Rank") / (float)(_gunUpgrade.rankLevel.Length);
+		rankSprite.fillAmount = (float)PlayerPrefs.GetInt ("Rank") / _gunUpgrade.rankLevel.Length;
 	}
 
 	public void Resume()
@@ -196,7 +196,7 @@ public class UIManager : MonoBehaviour {
 		rankText.text = "Rank " + GetRank (PlayerPrefs.GetInt ("EXP")).ToString ();
 		PlayerPrefs.SetInt ("Rank", GetRank (PlayerPrefs.GetInt ("EXP")));
 		nextRankText.text = GetRank (PlayerPrefs.GetInt ("EXP")) < _gunUpgrade.rankLevel.Length ? "Next " + _gunUpgrade.rankLevel [GetRank (PlayerPrefs.GetInt ("EXP"))].ToString () : "FULL RANK";
-		rankSprite.fillAmount = (float)PlayerPrefs.GetInt ("Rank") / (float)(_gunUpgrade.rankLevel.Length);
+		rankSprite.fillAmount = (float)PlayerPrefs.GetInt ("Rank") / _gunUpgrade.rankLevel.Length;
 	}
 
 	void SaveCoin()
