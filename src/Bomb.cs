@@ -16,7 +16,6 @@ public class Bomb : MonoBehaviour {
 
     void KillEnemy()
     {
-        Transform hitTarget = null;
         // A zero-distance cast checks the overlap within radius 5 of the bomb once, at spawn.
         RaycastHit2D[] circleHits = Physics2D.CircleCastAll(transform.position, 5, Vector3.zero, 0, zombieMask);
 

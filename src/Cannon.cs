@@ -41,7 +41,6 @@ public class Cannon : MonoBehaviour {
     }
     void KillEnemyByGun(Vector2 _dir)
     {
-        Transform hitTarget = null;
         // Only the first collider on zombieMask within 5 units is hit, and it takes 1 damage.
         RaycastHit2D rayHit = Physics2D.Raycast(shootPoint.position, _dir, 5f, zombieMask);
 

@@ -94,7 +94,6 @@ public class Gun : MonoBehaviour {
 
     void KillEnemyByGun(Vector2 _dir)
     {
-        Transform hitTarget = null;
         RaycastHit2D rayHit = Physics2D.Raycast(shootPoint.position, _dir, 5f, zombieMask);
 
         if (rayHit)
@@ -109,7 +108,6 @@ public class Gun : MonoBehaviour {
 
     void KillAllEnemyByGun(Vector2 _dir)
     {
-        Transform hitTarget = null;
         // Every collider on zombieMask along the 20-unit ray takes 1 damage, in no order that
         // matters.
         RaycastHit2D[] rayHits = Physics2D.RaycastAll(shootPoint.position, _dir, 20f, zombieMask);
@@ -128,7 +126,6 @@ public class Gun : MonoBehaviour {
 
     void KillEnemyBySword(Vector2 _dir)
     {
-        Transform hitTarget = null;
         // The sword sweeps a 0.5-radius circle only 0.1 units forward, so it reaches just past
         // shootPoint.
         RaycastHit2D circleHit = Physics2D.CircleCast(shootPoint.position,0.5f, _dir, 0.1f, zombieMask);

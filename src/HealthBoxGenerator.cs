@@ -25,6 +25,6 @@ public class HealthBoxGenerator : MonoBehaviour {
         float _rangeGun = Random.Range(minRange, maxRange);
         // Boxes fall from y = 6 at a random offset from the player's x position.
         Vector3 _gunPos = new Vector3(_player.position.x + _rangeGun, 6, 0);
-        GameObject _giftBox = Instantiate(giftObj, _gunPos, transform.rotation);
+        Instantiate(giftObj, _gunPos, transform.rotation);
     }
 }

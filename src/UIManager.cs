@@ -221,11 +221,9 @@ public class UIManager : MonoBehaviour {
 	/// </summary>
 	int GetRank(int _exp)
 	{
-		int totalExp = 0;
 		int rank = 0;
 		for(int i = 0; i < _gunUpgrade.rankLevel.Length; i++)
 		{
-			totalExp += _gunUpgrade.rankLevel [i];
 			if (_exp > _gunUpgrade.rankLevel [i])
 			{
 				rank++;
