@@ -32,10 +32,10 @@ public class Cannon : MonoBehaviour {
     private void FireBullet()
     {
         _audio.PlayOneShot(shootSfx);
-        GameObject fireBullet = Instantiate(bulletObj, shootPoint.position, Quaternion.Euler(0, 0, 0));
+        GameObject fireBullet = Instantiate(bulletObj, shootPoint.position, Quaternion.identity);
         // The bullet sprite only shows the shot; damage is dealt by the raycast below.
         fireBullet.transform.localScale = new Vector3(-_dir * fireBullet.transform.localScale.y, fireBullet.transform.localScale.y, fireBullet.transform.localScale.z);
-        KillEnemyByGun(new Vector2(_dir * 1, 0));
+        KillEnemyByGun(new Vector2(_dir, 0));
         // The visual bullet is removed after 1 second.
         Destroy(fireBullet, 1);
     }

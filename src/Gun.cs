@@ -30,7 +30,7 @@ public class Gun : MonoBehaviour {
             case WEAPON_TYPE.sword:
                 // A negative player x-scale means facing right in this game, so negating the sign
                 // gives the direction of the attack.
-                KillEnemyBySword(new Vector2(-Mathf.Sign(_player.localScale.x) * 1, 0));
+                KillEnemyBySword(new Vector2(-Mathf.Sign(_player.localScale.x), 0));
                 break;
             case WEAPON_TYPE.pistol:
                 // The pistol, machine gun and bazooka each spend one bullet per shot and do
@@ -66,17 +66,17 @@ public class Gun : MonoBehaviour {
         // the y scale.
         shootEffect.gameObject.transform.localScale = new Vector3(-Mathf.Sign(_player.localScale.x) * shootEffect.gameObject.transform.localScale.y, shootEffect.gameObject.transform.localScale.y, shootEffect.gameObject.transform.localScale.z);
         shootEffect.Play();
-        GameObject fireBullet = Instantiate(bulletObj, shootPoint.position, Quaternion.Euler(0, 0, 0));
+        GameObject fireBullet = Instantiate(bulletObj, shootPoint.position, Quaternion.identity);
         fireBullet.transform.localScale = new Vector3(Mathf.Sign(_player.localScale.x) * fireBullet.transform.localScale.y, fireBullet.transform.localScale.y, fireBullet.transform.localScale.z);
         // killAll pierces through every enemy within 20 units; otherwise only the first enemy
         // within 5 units is hit.
         if (killAll)
         {
-            KillAllEnemyByGun(new Vector2(-Mathf.Sign(_player.localScale.x) * 1, 0)); 
+            KillAllEnemyByGun(new Vector2(-Mathf.Sign(_player.localScale.x), 0)); 
         }
         else
         {
-            KillEnemyByGun(new Vector2(-Mathf.Sign(_player.localScale.x) * 1, 0));
+            KillEnemyByGun(new Vector2(-Mathf.Sign(_player.localScale.x), 0));
         }
         Destroy(fireBullet, 1);
     }
@@ -85,7 +85,7 @@ public class Gun : MonoBehaviour {
     {
         shootEffect.gameObject.transform.localScale = new Vector3(-Mathf.Sign(_player.localScale.x) * shootEffect.gameObject.transform.localScale.y, shootEffect.gameObject.transform.localScale.y, shootEffect.gameObject.transform.localScale.z);
         shootEffect.Play();
-        GameObject fireBullet = Instantiate(bulletObj, shootPoint.position, Quaternion.Euler(0, 0, 0));
+        GameObject fireBullet = Instantiate(bulletObj, shootPoint.position, Quaternion.identity);
         fireBullet.transform.localScale = new Vector3(Mathf.Sign(_player.localScale.x) * fireBullet.transform.localScale.y, fireBullet.transform.localScale.y, fireBullet.transform.localScale.z);
         // Passes the player's scale sign on; BazookaBullet moves left when the value is positive,
         // which matches the player's facing.

@@ -18,7 +18,7 @@ public class Missile : MonoBehaviour {
     private void OnTriggerEnter2D(Collider2D col)
     {
         // Any trigger at all sets off the explosion, whether ground, player or enemy.
-        Instantiate(explosion, transform.position, Quaternion.Euler(0, 0, 0));
+        Instantiate(explosion, transform.position, Quaternion.identity);
         Destroy(gameObject);
     }
 }
