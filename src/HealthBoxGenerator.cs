@@ -22,9 +22,9 @@ public class HealthBoxGenerator : MonoBehaviour {
 
     void GenGift()
     {
-        float _rangeGun = Random.Range(minRange, maxRange);
+        float _rangeBox = Random.Range(minRange, maxRange);
         // Boxes fall from y = 6 at a random offset from the player's x position.
-        Vector3 _gunPos = new Vector3(_player.position.x + _rangeGun, 6, 0);
-        Instantiate(giftObj, _gunPos, transform.rotation);
+        Vector3 _boxPos = new Vector3(_player.position.x + _rangeBox, 6, 0);
+        Instantiate(giftObj, _boxPos, transform.rotation);
     }
 }

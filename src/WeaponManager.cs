@@ -9,7 +9,7 @@ public class WeaponManager : MonoBehaviour {
 	public GameObject[] weaponList;
 	public int currentWeaponIndex;
 	//Player
-	PlayerAnimation _animator;
+	PlayerAnimation _playAnimation;
 
 	//Gun
 	float _timer;
@@ -26,7 +26,7 @@ public class WeaponManager : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		_animator = GetComponent<PlayerAnimation> ();
+		_playAnimation = GetComponent<PlayerAnimation> ();
 		_health = GetComponent<PlayerHealth> ();
 		LoadWeapon ();
 		_timer = 0;
@@ -104,45 +104,45 @@ public class WeaponManager : MonoBehaviour {
 		weaponList [currentWeaponIndex].SetActive (true);
 		if (weaponList [currentWeaponIndex].GetComponent<Gun> ().currentWeapon == Gun.WEAPON_TYPE.sword)
 		{
-			_animator.currentState = PlayerAnimation.STATE.SWORD;
+			_playAnimation.currentState = PlayerAnimation.STATE.SWORD;
 		}
 
 		else if (weaponList [currentWeaponIndex].GetComponent<Gun> ().currentWeapon == Gun.WEAPON_TYPE.pistol)
 		{
-			_animator.currentState = PlayerAnimation.STATE.PISTOL;
+			_playAnimation.currentState = PlayerAnimation.STATE.PISTOL;
 		}
 
 		else if (weaponList [currentWeaponIndex].GetComponent<Gun> ().currentWeapon == Gun.WEAPON_TYPE.machine)
 		{
-			_animator.currentState = PlayerAnimation.STATE.MACHINE;
+			_playAnimation.currentState = PlayerAnimation.STATE.MACHINE;
 		}
 		else if (weaponList [currentWeaponIndex].GetComponent<Gun> ().currentWeapon == Gun.WEAPON_TYPE.bazooka)
 		{
 			// The bazooka reuses the machine-gun pose and attack animation.
-			_animator.currentState = PlayerAnimation.STATE.MACHINE;
+			_playAnimation.currentState = PlayerAnimation.STATE.MACHINE;
 		}
-		_animator.PlayWeaponState ();
+		_playAnimation.PlayWeaponState ();
 	}
 
 	void PlayAttackAnimation()
 	{
 		if (weaponList [currentWeaponIndex].GetComponent<Gun> ().currentWeapon == Gun.WEAPON_TYPE.sword)
 		{
-			_animator.PlayAttack (0);
+			_playAnimation.PlayAttack (0);
 		}
 
 		else if (weaponList [currentWeaponIndex].GetComponent<Gun> ().currentWeapon == Gun.WEAPON_TYPE.pistol)
 		{
-			_animator.PlayAttack (1);
+			_playAnimation.PlayAttack (1);
 		}
 
 		else if (weaponList [currentWeaponIndex].GetComponent<Gun> ().currentWeapon == Gun.WEAPON_TYPE.machine)
 		{
-			_animator.PlayAttack (2);
+			_playAnimation.PlayAttack (2);
 		}
 		else if (weaponList [currentWeaponIndex].GetComponent<Gun> ().currentWeapon == Gun.WEAPON_TYPE.bazooka)
 		{
-			_animator.PlayAttack (2);
+			_playAnimation.PlayAttack (2);
 		}
 	}
 	

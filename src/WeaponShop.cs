@@ -81,7 +81,7 @@ public class WeaponShop : MonoBehaviour {
 		AudioManager.Instance.PlayerClick ();
 		currentWeaponIndex = _index;
 		int unlock = PlayerPrefs.GetInt ("Weapon" + _index.ToString ());
-		int tempIndex = PlayerPrefs.GetInt ("Upgrade_Weapon" + _index.ToString ());
+		int upgradeLevel = PlayerPrefs.GetInt ("Upgrade_Weapon" + _index.ToString ());
 		if (unlock == 1)
 		{
 			// Dims every slot, reapplies the lock look, then lights only the chosen slot.
@@ -90,15 +90,15 @@ public class WeaponShop : MonoBehaviour {
 			weaponBg [_index - 1].color = new Color (1, 1, 1, 1);
 			name.text = _setting.arrayGunConfigs [_index].name;
 			description.text = _setting.arrayGunConfigs [_index].description;
-			// tempIndex counts the upgrades bought and indexes the next price. With 3 prices it
+			// upgradeLevel counts the upgrades bought and indexes the next price. With 3 prices it
 			// runs 0 to 3, and 3 shows "Full upgrade [3/3]".
-			if (tempIndex < _setting.arrayGunConfigs [_index].priceToUpgrade.Length)
+			if (upgradeLevel < _setting.arrayGunConfigs [_index].priceToUpgrade.Length)
 			{
-				upgradeText.text = "Upgrade for " + _setting.arrayGunConfigs [_index].priceToUpgrade [tempIndex] + " coins[" + tempIndex.ToString () + "/" + _setting.arrayGunConfigs [_index].priceToUpgrade.Length.ToString ()+ "]";
+				upgradeText.text = "Upgrade for " + _setting.arrayGunConfigs [_index].priceToUpgrade [upgradeLevel] + " coins[" + upgradeLevel.ToString () + "/" + _setting.arrayGunConfigs [_index].priceToUpgrade.Length.ToString ()+ "]";
 			}
 			else
 			{
-				upgradeText.text = "Full upgrade [" + tempIndex.ToString () + "/" + _setting.arrayGunConfigs [_index].priceToUpgrade.Length.ToString ()+ "]";
+				upgradeText.text = "Full upgrade [" + upgradeLevel.ToString () + "/" + _setting.arrayGunConfigs [_index].priceToUpgrade.Length.ToString ()+ "]";
 			}
 		}
 		else
@@ -121,19 +121,19 @@ public class WeaponShop : MonoBehaviour {
 	{
 		AudioManager.Instance.PlayerClick ();
 		int coin = PlayerPrefs.GetInt ("Coin");
-		int tempIndex = PlayerPrefs.GetInt ("Upgrade_Weapon" + currentWeaponIndex.ToString ());
+		int upgradeLevel = PlayerPrefs.GetInt ("Upgrade_Weapon" + currentWeaponIndex.ToString ());
 		// Coins and level are written only when the weapon is not maxed and the price is
 		// affordable. Either way the labels are refreshed.
-		if (tempIndex < _setting.arrayGunConfigs [currentWeaponIndex].priceToUpgrade.Length)
+		if (upgradeLevel < _setting.arrayGunConfigs [currentWeaponIndex].priceToUpgrade.Length)
 		{
-			int _priceNeed = _setting.arrayGunConfigs [currentWeaponIndex].priceToUpgrade [tempIndex];
+			int _priceNeed = _setting.arrayGunConfigs [currentWeaponIndex].priceToUpgrade [upgradeLevel];
 			if (coin >= _priceNeed)
 			{
 				coin -= _priceNeed;
 				PlayerPrefs.SetInt ("Coin", coin);
 
-				tempIndex++;
-				PlayerPrefs.SetInt ("Upgrade_Weapon" + currentWeaponIndex.ToString (), tempIndex);
+				upgradeLevel++;
+				PlayerPrefs.SetInt ("Upgrade_Weapon" + currentWeaponIndex.ToString (), upgradeLevel);
 			}
 		}
 		ChooseWeapon (currentWeaponIndex); 
