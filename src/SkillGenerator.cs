@@ -54,7 +54,7 @@ public class SkillGenerator : MonoBehaviour {
 		if (skillIndexList.Count > 0) {
 			int rd = Random.Range (0, skillIndexList.Count);
 			currentSkillIndex = skillIndexList [rd];
-			skillImage.GetComponent<Image> ().enabled = true;
+			skillImage.enabled = true;
 			skillImage.GetComponent<Button> ().enabled = true;
 			skillImage.sprite = skillIconList [currentSkillIndex];
 		}
@@ -62,7 +62,7 @@ public class SkillGenerator : MonoBehaviour {
 
 	void HidenSkill()
 	{
-		skillImage.GetComponent<Image> ().enabled = false;
+		skillImage.enabled = false;
 		skillImage.GetComponent<Button> ().enabled = false;
 	}
 
