@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 using Random = UnityEngine.Random;
 
-// One test a job of DESIGN.md, in its order.
+// One test a job the game does, from the home screen through the maps.
 public class JobTests : Play
 {
     [Fact]
